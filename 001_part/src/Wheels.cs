@@ -1,0 +1,143 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// One per wheel. It handles the fan and pipe zones, picks up stars, and loosens ground blocks. It
+/// expects a Motorcycle_Controller on its parent.
+/// </summary>
+public class Wheels : MonoBehaviour {
+
+
+    public Material pipeOrigMat;
+    public Material pipeTranMat;
+    bool isFanOn = false;
+    bool isFanOn2 = false;
+    // Use this for initialization
+    void Start () {
+        isFanOn = false;
+    }
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+
+    /// <summary>
+    /// Runs in FixedUpdate, so the fan impulses are applied once per physics step while the wheel
+    /// stays inside the zone.
+    /// </summary>
+    void FixedUpdate()
+    {
+        if(isFanOn)
+        {
+            float num = 0;
+            if (transform.parent.GetComponent<Motorcycle_Controller>().accelerate)
+            {
+                // Inside a "fan" zone there is always an upward impulse of 1, plus a small forward
+                // push of .1 only while accelerating.
+                num = .1f;
+            }
+            else
+            {
+                num = 0;
+            }
+            transform.parent.GetComponent<Motorcycle_Controller>().body.AddForce(new Vector3(num, 1, 0), ForceMode.Impulse);
+        }
+        if (isFanOn2)
+        {
+            // A "fan2" zone pushes the body backwards along x at 10 every step.
+            transform.parent.GetComponent<Motorcycle_Controller>().body.AddForce(new Vector3(-10, 0,0 ), ForceMode.Impulse);
+        }
+    }
+    
+    void OnCollisionEnter(Collision obj)
+    {
+        
+        if (obj.gameObject.tag == "Ground")
+        {
+            // Only ground blocks that have a Rigidbody are loosened; static ground is ignored.
+            if(obj.gameObject.GetComponent<Rigidbody>()==null)
+            {
+                return;
+            }
+            StartCoroutine(unfreezeRigidbody(obj));
+        }
+    }
+
+    void OnTriggerEnter(Collider obj)
+    {
+        if (obj.gameObject.tag == "pipe")
+        {
+            obj.gameObject.GetComponent<Renderer>().material = pipeTranMat;
+        }
+        if(obj.gameObject.tag == "fan")
+        {
+            isFanOn = true;
+            print("sadncjka");
+        }
+        if (obj.gameObject.tag == "fan2")
+        {
+            isFanOn2 = true;
+            print("sadncjka");
+        }
+        // Each star is destroyed as it is collected, so it can only add to BodyTrigger.Star once,
+        // even though both wheels can touch it.
+        if (obj.gameObject.tag == "star1" || obj.gameObject.tag == "star2" || obj.gameObject.tag == "star3")
+        {
+            GameObject.Find("AudioSources").transform.GetChild(0).GetComponent<AudioSource>().Play(); 
+            GameObject g = GameObject.Find("CoinSmoke");
+            g.transform.position = obj.transform.position;
+            g.GetComponent<ParticleSystem>().Play();
+            if(obj.gameObject.tag == "star1")
+            {
+                GamePlayDesign.isStar[0] = true;
+                print(GamePlayDesign.isStar[0]);
+            }
+            if (obj.gameObject.tag == "star2")
+            {
+                GamePlayDesign.isStar[1] = true;
+                print(GamePlayDesign.isStar[1]);
+            }
+            if (obj.gameObject.tag == "star3")
+            {
+                GamePlayDesign.isStar[2] = true;
+                print(GamePlayDesign.isStar[2]);
+            }
+            Destroy(obj.gameObject);
+            BodyTrigger.Star++;
+        }
+    }
+
+    void OnTriggerExit(Collider obj)
+    {
+        // Only the rear wheel restores the pipe material, so the pipe stays see-through until the
+        // whole bike has passed.
+        if (obj.gameObject.tag == "pipe" && gameObject.name == "rear wheel")
+        {
+            obj.gameObject.GetComponent<Renderer>().material = pipeOrigMat;
+        }
+        if (obj.gameObject.tag == "fan")
+        {
+            isFanOn = false;
+        }
+        if (obj.gameObject.tag == "fan2")
+        {
+            isFanOn2 = false;
+        }
+    }
+    /// <summary>
+    /// The block holds for .35s after first contact, then loses drag and all constraints so it
+    /// falls, and is destroyed 2s later.
+    /// </summary>
+    IEnumerator unfreezeRigidbody(Collision obj)
+    {
+        yield return new WaitForSeconds(.35f);
+        obj.gameObject.GetComponent<Rigidbody>().drag = 0;
+        obj.gameObject.GetComponent<Rigidbody>().angularDrag = 0;
+
+        obj.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+        Destroy(obj.gameObject, 2);
+    }
+
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using System.Collections;
+
+public class LoadingScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		// Level_Unlock picks the gameplay scene to load; any value other than 1 or 2 starts no
+		// coroutine and stays on this screen.
+		if(PlayerPrefs.GetInt("Level_Unlock")==1){
+			StartCoroutine("loadingsc1");
+		}else if(PlayerPrefs.GetInt("Level_Unlock")==2){
+			StartCoroutine("loadingsc2");
+		}
+	}
+	
+	IEnumerator loadingsc1() {
+
+		int aa=0;
+		// Each pass waits one frame, so the delay is a count of frames (151 here, 121 below), not
+		// a fixed time.
+		while(aa<=150){
+			
+			yield return new WaitForSeconds(0);
+			aa++;
+		}
+		
+		Application.LoadLevel("gamePlayScene");
+	}
+	
+	IEnumerator loadingsc2() {
+
+		int aa=0;
+		while(aa<=120){
+			
+			yield return new WaitForSeconds(0);
+			aa++;
+		}
+		Application.LoadLevel("gamePlayScene2");
+	}
+}
