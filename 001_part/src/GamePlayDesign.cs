@@ -173,7 +173,7 @@ public class GamePlayDesign : MonoBehaviour
             GamePlayDesign.isLevelComplete = true;
             isCheckPointCollected = false;
             isStar[0] = isStar[1] = isStar[2] = false;
-            Application.LoadLevel(1);
+            Application.LoadLevel(0);
         }
         else if (BtnNme == "continue")
         {
@@ -258,6 +258,11 @@ public class GamePlayDesign : MonoBehaviour
         {
             PlayerPrefs.SetInt("star" + (MainMenu.CurrentLevel - 1), BodyTrigger.Star);
             
+        }
+        // Unlocks the next level; the menu holds 45 level buttons, 0-44.
+        if (MainMenu.CurrentLevel > PlayerPrefs.GetInt("levels") && MainMenu.CurrentLevel < 45)
+        {
+            PlayerPrefs.SetInt("levels", MainMenu.CurrentLevel);
         }
         Invoke("Complete", 2f);
     }

@@ -241,7 +241,7 @@ public class MainMenu : MonoBehaviour
         {
             NewGamePanel.SetActive(false);
             LevelSelctionPanel.SetActive(true);
-            backText.text = "LEVLES";
+            backText.text = "LEVELS";
         }
         else if (ButtonName == "garage")
         {
@@ -424,7 +424,7 @@ public class MainMenu : MonoBehaviour
         else if (ButtonName == "quit")
         {
             NewGamePanel.SetActive(false);
-            QuitPanel.SetActive(false);
+            QuitPanel.SetActive(true);
         }
         else if (ButtonName == "quitYes")
         {

@@ -1,0 +1,2 @@
+public class AI_Script2 : AI_Script {
+}

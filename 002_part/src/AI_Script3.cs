@@ -1,0 +1,2 @@
+public class AI_Script3 : AI_Script {
+}
