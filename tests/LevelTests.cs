@@ -122,4 +122,158 @@ public class LevelTests
         Assert.Contains("LevelFailPanel", Play.Do("wait 120"));
         Assert.NotEqual(x, Play.At("Bike 0").x);
     }
+
+    [Fact]
+    public void LevelButtons()
+    {
+        Play.Level(1);
+        Assert.Contains("open URL", Play.Do("call scripts GameButtonDesign rate"));
+        Assert.Contains("open URL", Play.Do("call scripts GameButtonDesign link1"));
+        Assert.Contains("open URL", Play.Do("call scripts GameButtonDesign link2"));
+        Play.Do("call scripts AccButton true", "wait 100", "call scripts GameButtonDesign restart");
+        Assert.True(BodyTrigger.Star == 0 && !GamePlayDesign.isCheckPointCollected && !GamePlayDesign.isStar[0]);
+        Assert.Equal(-47f, Play.At("Bike 0").x);
+        Assert.Equal(2, MainMenu.Currentlives);
+        Assert.Contains("== MainMenu ==", Play.Do("call scripts GameButtonDesign home"));
+        Play.Do("call MainMenu LevelSelection 1");
+        string next = Play.Do("call scripts GameButtonDesign next");
+        Assert.Contains("== MainMenu ==", next);
+        Assert.Contains("LevelSelctionPanel", next);
+        Assert.DoesNotContain("NewGamePanel", next);
+    }
+
+    [Fact]
+    public void PauseAndResume()
+    {
+        Play.Level(1);
+        string paused = Play.Do("call scripts AccButton true", "call scripts LevelPause", "wait 30");
+        Assert.Contains("LevelPausePanel", paused);
+        Assert.DoesNotContain("HUD", paused);
+        Assert.Equal(0f, Time.timeScale);
+        float x = Play.At("Bike 0").x;
+        Assert.Equal(x, Play.At("Bike 0").x);
+        Assert.DoesNotContain("LevelPausePanel", Play.Do("call scripts LevelResume", "wait 10"));
+        Assert.True(Play.At("Bike 0").x > x);
+    }
+
+    [Fact]
+    public void RewardVideoInALevel()
+    {
+        Play.Level(1);
+        Play.Do("call scripts GameButtonDesign continue", "call scripts GameButtonDesign continue");
+        GameObject[] buttons = Play.Get<GamePlayDesign>("scripts").ContAndrewardVideoButton;
+        Play.Do("call scripts GameButtonDesign watchvideo");
+        Assert.True(buttons[0].activeSelf && !buttons[1].activeSelf);
+        AdsManager.noVideoLoaded = true;
+        Play.Do("call scripts GameButtonDesign watchvideo");
+        Assert.True(Play.Get<GamePlayDesign>("scripts").LevelFailPanel.transform.GetChild(7).gameObject.activeSelf);
+        Play.Do("call scripts GameButtonDesign close");
+        Assert.False(Play.Get<GamePlayDesign>("scripts").LevelFailPanel.transform.GetChild(7).gameObject.activeSelf);
+        Assert.Contains("lives: \"10\"", Play.Do("call scripts InappReward"));
+        Assert.Equal(10, PlayerPrefs.GetInt("lives"));
+    }
+
+    [Fact]
+    public void WheelPicksUpAStar()
+    {
+        Play.Level(1);
+        string screen = Play.Do("call scripts AccButton true", "wait 50");
+        Assert.True(GamePlayDesign.isStar[0] && !GamePlayDesign.isStar[1]);
+        Assert.Equal(1, BodyTrigger.Star);
+        Assert.Null(GameObject.FindGameObjectWithTag("star1"));
+        Assert.True(GameObject.Find("AudioSources").transform.GetChild(0).GetComponent<AudioSource>().isPlaying);
+        Assert.True(Play.Get<ParticleSystem>("CoinSmoke").isPlaying);
+        Assert.Equal(-42f, Play.At("CoinSmoke").x);
+        Assert.DoesNotContain("star1 marker", screen);
+        Assert.Contains("star2 marker", screen);
+    }
+
+    [Fact]
+    public void FanPipeAndPushBackZones()
+    {
+        Play.Level(1);
+        Play.Do("call scripts AccButton true", "wait 110");
+        Renderer pipe = Play.Get<Renderer>("pipe");
+        Assert.Equal("pipeTranMat", pipe.material.name);
+        Play.Do("wait 20");
+        Assert.Equal("pipeOrigMat", pipe.material.name);
+        Play.Do("wait 60");
+        Assert.True(Bike.body.velocity.y > 1f);
+        Play.Do("wait 60");
+        Assert.True(Bike.body.velocity.x < 0f);
+    }
+
+    [Fact]
+    public void LooseGroundFallsAwayAfterAWheelTouchesIt()
+    {
+        Play.Level(1);
+        Play.Do("call scripts AccButton true", "wait 140");
+        Rigidbody block = Play.Get<Rigidbody>("Ground");
+        Assert.Equal(10f, block.drag);
+        Play.Do("wait 20");
+        Assert.True(block.drag == 0f && block.angularDrag == 0f && block.constraints == RigidbodyConstraints.None);
+        Assert.NotNull(GameObject.Find("Ground"));
+        Play.Do("wait 120");
+        Assert.Null(GameObject.Find("Ground"));
+    }
+
+    [Fact]
+    public void MinimapMarkerFollowsThePlayer()
+    {
+        Play.Level(1);
+        Play.Do("call scripts AccButton true", "wait 30");
+        Assert.Equal(Play.At("body").x, Play.At("player marker").x);
+        Assert.Equal(-38f, Play.At("star2 marker").x);
+    }
+
+    [Fact]
+    public void ExplosionFadesPushesAndGoes()
+    {
+        Play.Level(1);
+        Play.Do("call scripts BrakeingButton true", "wait 50");
+        Light light = Play.Get<Light>("explosion");
+        Vector3 before = Bike.body.velocity;
+        Play.Do("wait 30");
+        Assert.InRange(light.intensity, 0.05f, 0.95f);
+        // Drag alone would only have slowed it.
+        Assert.True(Vector3.Distance(before * (float)System.Math.Pow(1 - 1 / 60.0, 30), Bike.body.velocity) > 0.5f);
+        Play.Do("wait 60");
+        Assert.Equal(0f, light.intensity);
+        Play.Do("wait 100");
+        Assert.Null(GameObject.Find("explosion"));
+    }
+
+    [Fact]
+    public void ExplosionForceRule()
+    {
+        Play.Start("GamePlay");
+        Rigidbody near = new GameObject("near").AddComponent<Rigidbody>(), far = new GameObject("far").AddComponent<Rigidbody>();
+        near.transform.position = new Vector3(4f, 0f, 0f);
+        far.transform.position = new Vector3(11f, 0f, 0f);
+        near.AddExplosionForce(10f, Vector3.zero, 10f, Vector3.zero, ForceMode.Impulse);
+        far.AddExplosionForce(10f, Vector3.zero, 10f, Vector3.zero, ForceMode.Impulse);
+        Assert.Equal(new Vector3(8f, 0f, 0f), near.velocity);
+        Assert.Equal(Vector3.zero, far.velocity);
+    }
+
+    [Fact]
+    public void ClickMovesTheCubeOneMoveAtATime()
+    {
+        Play.Level(1);
+        Play.Do("click 512 384", "wait 5", "click 256 384", "wait 120");
+        Vector3 cube = Play.At("cube");
+        Assert.InRange(cube.x, 1.5f, 2.01f);
+        Assert.Equal(100f, cube.z, 2);
+        Play.Do("click 256 384", "wait 120");
+        Assert.InRange(Play.At("cube").x, -20f, -17.9f);
+    }
+
+    [Fact]
+    public void FlagWobbles()
+    {
+        Play.Level(1);
+        float x = Play.At("flag").x;
+        Play.Do("wait 20");
+        Assert.NotEqual(x, Play.At("flag").x);
+    }
 }

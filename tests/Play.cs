@@ -18,6 +18,7 @@ static class Play
         Input.acceleration = Vector3.zero;
         Host.held.Clear();
         MainMenu.CurrentBike = 0;
+        GarageCar_Script.freezeCar = false;
         for (int i = 0; i < prefs.Length; i += 2)
         {
             if (prefs[i + 1] is int) PlayerPrefs.SetInt((string)prefs[i], (int)prefs[i + 1]);
