@@ -10,6 +10,14 @@ public static class Program
 {
     public static void Main(string[] args)
     {
+        // KEY=VALUE after the scene: saved values, which Unity would have kept from earlier runs.
+        foreach (string pref in args.Skip(1))
+        {
+            string[] kv = pref.Split('=', 2);
+            int number;
+            if (int.TryParse(kv[1], out number)) PlayerPrefs.SetInt(kv[0], number);
+            else PlayerPrefs.SetString(kv[0], kv[1]);
+        }
         Start(args.Length > 0 ? args[0] : null);
         Console.Write(Screen());
         string line;

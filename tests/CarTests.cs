@@ -60,6 +60,7 @@ public class CarTests
     public void GarageHidesNextOnTheLastCarAndIgnoresClicksWhileDriving()
     {
         Assert.DoesNotContain("nextButtonStyle", Play.Start("carGarageScene", "SelectedPlayerCar", 6));
+        Assert.NotNull(GameObject.Find("Car 6"));
         Play.Start("carGarageScene", "SelectedPlayerCar", 1);
         Play.Do("click 957 374", "wait 120");
         Assert.Null(GameObject.Find("Car 2"));

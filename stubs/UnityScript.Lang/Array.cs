@@ -21,7 +21,6 @@ namespace UnityScript.Lang
 
         public int length { get { return items.Count; } }
         public void Add(object value) { items.Add(value); }
-        public void push(object value) { items.Add(value); }
         public void sort() { items.Sort(); }
     }
 }
