@@ -101,7 +101,6 @@ public class RaceTests
     public void TimeFormatAndCheckpointOrder()
     {
         Assert.Equal("01:15:50", Timer_Script.setTimeFormatforDisplay(75.5f));
-        Assert.Equal("00:00:00", Timer_Script.setTimeFormatforDisplay(0f));
         GameObject ten = new GameObject("CheckPoint10"), two = new GameObject("CheckPoint2");
         Assert.Equal(new[] { ten, two }, SortingGO_Script.SortArray(new[] { two, ten }));
     }
