@@ -21,7 +21,7 @@ public static class Scenes
         Host.AddScene("settingsSoundMenu", () => Script<settingSoundVolumeController_Script>("SettingsController"));
         Host.AddScene("carGarageScene", GarageScene);
         Host.AddScene("LevelSelection", () => Script<levelSelection>("LevelSelection"));
-        Host.AddScene("loadingScene", () => Script<LoadingScript>("Loading", "Loading..."));
+        Host.AddScene("loadingScene", () => { Script<LoadingScript>("Loading"); Label(GameObject.Find("Canvas"), "loading", "Loading..."); });
         Host.AddScene("gamePlayScene", RaceScene);
         Host.AddScene("gamePlayScene2", RaceScene);
         Host.AddScene("moreGamesScene", () => Script<MoreGamesController_Script>("MoreGamesController"));
