@@ -22,9 +22,10 @@ namespace UnityEngine
         {
             get
             {
-                for (Transform t = transform; t != null; t = t.parent)
-                    if (t.GetComponent<Rigidbody>() != null) return t.GetComponent<Rigidbody>();
-                return null;
+                Rigidbody body = null;
+                for (Transform t = transform; body == null && t != null; t = t.parent)
+                    body = t.GetComponent<Rigidbody>();
+                return body;
             }
         }
     }
@@ -82,13 +83,14 @@ namespace UnityEngine
                 body.transform.position += body.velocity * Time.deltaTime;
             }
             List<Collider> all = Colliders();
+            List<Rigidbody> bodies = all.Select(c => c.attachedRigidbody).ToList();
             HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-                    if ((ra == null && rb == null) || ra == rb || !Overlap(a, b)) continue;
+                    // Neither side has a body, or both share one.
+                    if (bodies[i] == bodies[j] || !Overlap(a, b)) continue;
                     Tuple<Collider, Collider> pair = Tuple.Create(a, b);
                     now.Add(pair);
                     if (touching.Contains(pair)) continue;
