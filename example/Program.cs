@@ -78,18 +78,31 @@ public static class Program
 
     static KeyCode Key(string name) { return (KeyCode)Enum.Parse(typeof(KeyCode), name, true); }
 
-    // The scene's name, the active uGUI elements under the Canvas, and the OnGUI controls drawn.
+    // The scene's name, the active uGUI elements under the Canvas, what is seen in the world
+    // (bodies, rendered objects, lights, cameras), the OnGUI controls drawn and a paused sound.
     public static string Screen()
     {
         StringBuilder screen = new StringBuilder("== " + Host.sceneName + " ==\n");
         GameObject canvas = GameObject.Find("Canvas");
         if (canvas != null)
             foreach (Transform child in canvas.transform) Element(child, "", screen);
-        foreach (GameObject g in Host.Live().Where(g => g.GetComponent<Rigidbody>() != null))
-            screen.AppendFormat("{0} at {1}\n", g.name, g.transform.position);
+        foreach (GameObject g in Host.Live())
+        {
+            Renderer look = g.GetComponent<Renderer>();
+            Light light = g.GetComponent<Light>();
+            if (look == null && light == null && g.GetComponent<Rigidbody>() == null && g.GetComponent<Camera>() == null) continue;
+            screen.AppendFormat("{0} at {1}", g.name, g.transform.position);
+            string turned = g.transform.eulerAngles.ToString().Replace("-0.0", "0.0").Replace("360.0", "0.0");
+            if (turned != "(0.0, 0.0, 0.0)") screen.Append(" turned " + turned);
+            if (look != null && look.material != null) screen.Append(" [" + look.material + "]");
+            if (light != null) screen.AppendFormat(" light {0:0.00}", light.intensity);
+            if (g.GetComponent<Camera>() != null) screen.Append(" (camera)");
+            screen.Append('\n');
+        }
         foreach (Host.Control c in Host.drawn)
             screen.AppendFormat("{0} at {1:0},{2:0} {3:0}x{4:0}: {5}\n", c.kind, c.rect.x, c.rect.y, c.rect.width, c.rect.height,
                 string.IsNullOrEmpty(c.text) ? "[" + c.style + "]" : "\"" + c.text + "\"");
+        if (AudioListener.pause) screen.Append("sound paused\n");
         return screen.ToString();
     }
 
@@ -103,6 +116,8 @@ public static class Program
         if (button != null) screen.Append(button.interactable ? " (button)" : " (button, locked)");
         if (image != null && image.sprite != null) screen.Append(" [" + image.sprite + "]");
         if (text != null) screen.Append(": \"" + text.text + "\"");
+        // A moved element, such as a minimap marker.
+        if (t.localPosition != Vector3.zero) screen.Append(" at " + t.position);
         screen.Append('\n');
         foreach (Transform child in t) Element(child, indent + "  ", screen);
     }

@@ -129,8 +129,8 @@ public static class Scenes
         }
         Btn(m.LevelSelctionPanel, "Lback");
 
-        m.garagePanel = Obj("garagePanel", canvas, false);
-        m.StoreUpgradePanel = Obj("StoreUpgradePanel", m.garagePanel);
+        // The store is the garage panel itself: select closes the garage by hiding it.
+        m.garagePanel = m.StoreUpgradePanel = Obj("garagePanel", canvas, false);
         GameObject models = Obj("Models", m.StoreUpgradePanel);
         m.Bikes = new GameObject[3];
         GameObject platform = Obj("BikePaltform");
@@ -186,9 +186,18 @@ public static class Scenes
 
         d.FSignal = Obj("FSignal");
         d.FSignal.AddComponent<Renderer>().material = Art<Material>("SignalLightRed");
-        d.floors = new[] { Obj("floor 0", null, false), Obj("floor 1", null, false) };
+        // Each level's floor carries the track, top at y -0.8 where the wheels rest, with a gap
+        // under the loose ground block.
+        d.floors = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+        {
+            d.floors[i] = Obj("floor " + i, null, false);
+            d.floors[i].AddComponent<Renderer>();
+            Box(Place(Obj("track", d.floors[i]), -40.25f, -1.3f, 0f), 39.5f, 1f, 20f);
+            Box(Place(Obj("track", d.floors[i]), 0.25f, -1.3f, 0f), 39.5f, 1f, 20f);
+        }
         d.LevelsToEnable = Obj("LevelsToEnable");
-        for (int i = 1; i <= 45; i++) Obj("Level " + i, d.LevelsToEnable, false);
+        for (int i = 1; i <= 45; i++) Obj("Level " + i, d.LevelsToEnable, false).AddComponent<Renderer>();
         d.BikesToEnable = Obj("BikesToEnable");
         for (int i = 0; i < 3; i++) Bike(d.BikesToEnable, i);
 
@@ -197,8 +206,8 @@ public static class Scenes
         Obj("mine sound", sounds).AddComponent<AudioSource>();
         Obj("CoinSmoke").AddComponent<ParticleSystem>();
 
-        // The track runs along +x from the spawn at -47, the landmine behind it and the fans past
-        // the finish.
+        // The track runs along +x from the spawn at -47, the landmine behind it, the fan before the
+        // finish and fan2 past it.
         for (int i = 1; i <= 3; i++) Box(Place(Obj("star " + i, null, true, "star" + i), -46f + 4f * i, 0f, 0f), 1f, 1f, 1f, true);
         Box(Place(Obj("CheckPoint", null, true, "CheckPoint"), -30f, 0f, 0f), 1f, 4f, 4f, true);
         GameObject pipe = Place(Obj("pipe", null, true, "pipe"), -26f, 0f, 0f);
@@ -209,8 +218,8 @@ public static class Scenes
         block.drag = block.angularDrag = 10f;
         block.constraints = RigidbodyConstraints.FreezeAll;
         Box(ground, 1f, 1f, 1f);
-        Box(Place(Obj("Finish", null, true, "Finish"), -12f, 0f, 0f), 1f, 4f, 4f, true);
-        Box(Place(Obj("fan", null, true, "fan"), -6f, 0f, 0f), 2f, 10f, 4f, true);
+        Box(Place(Obj("fan", null, true, "fan"), -14f, 0f, 0f), 2f, 10f, 4f, true);
+        Box(Place(Obj("Finish", null, true, "Finish"), -6f, 0f, 0f), 1f, 40f, 4f, true);
         Box(Place(Obj("fan2", null, true, "fan2"), 2f, 0f, 0f), 2f, 40f, 4f, true);
 
         GameObject mine = Place(Obj("landmine"), -53f, 0f, 0f);
@@ -237,9 +246,10 @@ public static class Scenes
         cam.transform.position = new Vector3(0f, 20f, 100f);
         cam.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
         Box(Place(Obj("floor", null, true, "plane"), 0f, 0f, 100f), 60f, 1f, 60f);
-        Place(Obj("cube"), 10f, 0f, 100f).AddComponent<PPFXClickMoveSmooth>();
+        Place(Obj("cube"), 10f, 0f, 100f).AddComponent<PPFXClickMoveSmooth>().gameObject.AddComponent<Renderer>();
         PPFXRandomPosition flag = Place(Obj("flag"), -47f, 5f, 5f).AddComponent<PPFXRandomPosition>();
-        flag.amplitude = new Vector2(0.01f, 0.02f);
+        flag.gameObject.AddComponent<Renderer>();
+        flag.amplitude = new Vector2(0.05f, 0.1f);
         flag.turbulence = new Vector2(1f, 2f);
         flag.xAxis = true;
     }
@@ -283,6 +293,7 @@ public static class Scenes
         target2.AddComponent<GarageTarget2Controller_Script1>();
         Box(target2, 10f, 10f, 1f);
         garage.targetArray = new[] { target1, target2 };
+        Box(Place(Obj("floor"), -29.47121f, -12.43495f, -65f), 20f, 1f, 60f);
     }
 
     // A round track of radius 25.5, round (0, 0, 0), driven clockwise from (25.5, 0, 0): holding Up
@@ -309,7 +320,10 @@ public static class Scenes
     {
         carsController_Script race = Fill(Obj("CarsController").AddComponent<carsController_Script>());
         race.playerCarArray = new GameObject[6];
-        GameObject skidMark = Place(Obj("skid mark"), 0f, -100f, 0f);
+        // The skid mark is a prefab: kept under an inactive object, its copies are active.
+        GameObject skidMark = Obj("skid mark", Obj("prefabs", null, false));
+        skidMark.AddComponent<Renderer>();
+        GameObject chosen = null;
         for (int i = 0; i < 6; i++)
         {
             GameObject car = Car("PlayerCar " + (i + 1), 0f, 0f);
@@ -320,13 +334,19 @@ public static class Scenes
                 WheelCollider wheelCollider = Place(Obj("wheel collider " + w, car), w % 2 == 0 ? -1f : 1f, 0f, w < 2 ? 1.5f : -1.5f).AddComponent<WheelCollider>();
                 wheelCollider.radius = 0.4f;
                 WheelAlignment_Script wheel = Obj("wheel " + w, car).AddComponent<WheelAlignment_Script>();
+                wheel.gameObject.AddComponent<Renderer>();
                 wheel.CorrespondingCollider = wheelCollider;
                 wheel.SlipPrefab = skidMark;
             }
-            Obj("Camera", car).AddComponent<Camera>().gameObject.AddComponent<SmoothFollow>().target = car.transform;
             race.playerCarArray[i] = car;
+            if (i == Mathf.Clamp(PlayerPrefs.GetInt("SelectedPlayerCar") - 1, 0, 5)) chosen = car;
         }
-        race.enemyCarArray = new GameObject[5];
+        // The chase camera starts behind the chosen car, at its distance and height.
+        GameObject chase = Obj("Camera");
+        chase.transform.position = chosen.transform.position + new Vector3(0f, 5f, 10f);
+        chase.transform.rotation = chosen.transform.rotation;
+        chase.AddComponent<Camera>();
+        chase.AddComponent<SmoothFollow>().target = chosen.transform;
         for (int i = 0; i < 5; i++)
         {
             GameObject car = Car("Enemy_AICar0" + (i + 1), i % 2 == 0 ? -2.5f : 2.5f, 2f - i);
@@ -334,7 +354,6 @@ public static class Scenes
                 : i == 2 ? (AI_Script)car.AddComponent<AI_Script2>() : car.AddComponent<AI_Script3>();
             script.enemyNumber = i + 1;
             script.speed = 17f + i;
-            race.enemyCarArray[i] = car;
         }
 
         WayPoint2[] wayPoints = new WayPoint2[16];
@@ -364,6 +383,6 @@ public static class Scenes
         Fill(Obj("Pause").AddComponent<PauseController_Script>()).gameObject.AddComponent<AudioSource>();
         GameObject miniMap = Obj("MiniMapCamera");
         miniMap.AddComponent<Camera>();
-        miniMap.AddComponent<CameraFollow2DJS>().target = race.playerCarArray[Mathf.Clamp(PlayerPrefs.GetInt("SelectedPlayerCar") - 1, 0, 5)].transform;
+        miniMap.AddComponent<CameraFollow2DJS>().target = chosen.transform;
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the ad services (interstitials and rewarded videos), which can't be had here. No
-// ad is shown; a rewarded video counts as watched to its end unless noVideoLoaded is set.
-using UnityEngine;
+// ad is shown, an interstitial prints a line; a rewarded video counts as watched to its end
+// unless noVideoLoaded is set.
+using System;
 
 public class AdsManager
 {
@@ -11,12 +12,12 @@ public class AdsManager
 
     public void ShowFailedads()
     {
-        Debug.Log("ad: interstitial would show");
+        Console.WriteLine("ad: interstitial would show");
     }
 
     public void ShowAdmobApplovinUnity()
     {
-        Debug.Log("ad: interstitial would show");
+        Console.WriteLine("ad: interstitial would show");
     }
 
     // Calls back the screen that asked: the menu where one is loaded, else the level.

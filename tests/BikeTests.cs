@@ -33,13 +33,20 @@ public class BikeTests
         Assert.Contains("Page 3", Play.Do("call MainMenu MainMenuButtons Lback"));
         Assert.Contains("Page 1", Play.Do("call MainMenu MainMenuButtons Lback"));
         Assert.Contains("back: \"MAIN MENU\"", Play.Do("key Escape"));
-        Assert.Contains("StoreUpgradePanel", Play.Do("call MainMenu MainMenuButtons garage"));
+        Assert.Contains("garagePanel", Play.Do("call MainMenu MainMenuButtons garage"));
         Assert.Contains("NewGamePanel", Play.Do("call MainMenu MainMenuButtons back"));
         Assert.Contains("settingPanel", Play.Do("call MainMenu MainMenuButtons setting"));
-        Play.Do("call MainMenu MainMenuButtons back");
+        string fromSettings = Play.Do("call MainMenu MainMenuButtons back");
+        Assert.Contains("NewGamePanel", fromSettings);
+        Assert.DoesNotContain("settingPanel", fromSettings);
+        Assert.DoesNotContain("LevelSelctionPanel", fromSettings);
         string quit = Play.Do("call MainMenu MainMenuButtons quit");
         Assert.Contains("QuitPanel", quit);
         Assert.DoesNotContain("NewGamePanel", quit);
+        string fromQuit = Play.Do("key Escape");
+        Assert.Contains("NewGamePanel", fromQuit);
+        Assert.DoesNotContain("QuitPanel", fromQuit);
+        Play.Do("call MainMenu MainMenuButtons quit");
         Assert.DoesNotContain("ad1", Play.Do("call MainMenu MainMenuButtons adclose"));
         Play.Do("call MainMenu MainMenuButtons quitYes");
         Assert.True(Host.quit);
@@ -50,12 +57,14 @@ public class BikeTests
     public void MusicToggleIsSaved()
     {
         Play.Start("MainMenu");
-        Assert.Contains("[MusicOff]", Play.Do("call MainMenu MainMenuButtons music"));
+        string off = Play.Do("call MainMenu MainMenuButtons music");
+        Assert.Contains("[MusicOff]", off);
+        Assert.Contains("sound paused", off);
         Assert.Equal(1, PlayerPrefs.GetInt("music"));
-        Assert.True(AudioListener.pause);
-        Assert.Contains("[MusicOn]", Play.Do("call MainMenu MainMenuButtons music"));
+        string on = Play.Do("call MainMenu MainMenuButtons music");
+        Assert.Contains("[MusicOn]", on);
+        Assert.DoesNotContain("sound paused", on);
         Assert.Equal(0, PlayerPrefs.GetInt("music"));
-        Assert.False(AudioListener.pause);
     }
 
     [Fact]
@@ -77,11 +86,11 @@ public class BikeTests
         string bike1 = Play.Do("call MainMenu MainMenuButtons garage", "call MainMenu MainMenuButtons nextB");
         Assert.Contains("select (button, locked)", bike1);
         Assert.Contains("price: \"5000\"", bike1);
-        Assert.Contains("price: \"10000\"", Play.Do("call MainMenu MainMenuButtons nextB"));
-        string bike0 = Play.Do("call MainMenu MainMenuButtons nextB");
+        string bike0 = Play.Do("call MainMenu MainMenuButtons nextB", "call MainMenu MainMenuButtons nextB");
+        Assert.Contains("Bike 0", bike0);
         Assert.Contains("select (button)", bike0);
         Assert.DoesNotContain("purchase", bike0);
-        Assert.Contains("price: \"10000\"", Play.Do("call MainMenu MainMenuButtons prevB"));
+        Assert.Contains("Bike 2", Play.Do("call MainMenu MainMenuButtons prevB"));
         Assert.True(GameObject.Find("BikePaltform").transform.GetChild(2).gameObject.activeSelf);
     }
 
@@ -103,7 +112,9 @@ public class BikeTests
     public void SelectSavesTheBikeAndItsLives()
     {
         Play.Start("MainMenu", "bike2", 1, "lives", 3);
-        Play.Do("call MainMenu MainMenuButtons garage", "call MainMenu MainMenuButtons prevB", "call MainMenu MainMenuButtons select");
+        string selected = Play.Do("call MainMenu MainMenuButtons garage", "call MainMenu MainMenuButtons prevB", "call MainMenu MainMenuButtons select");
+        Assert.Contains("NewGamePanel", selected);
+        Assert.DoesNotContain("garagePanel", selected);
         Assert.Equal(2, PlayerPrefs.GetInt("bikes"));
         Assert.Equal(2, MainMenu.CurrentBike);
         Assert.Equal(11, MainMenu.Currentlives);
@@ -125,12 +136,11 @@ public class BikeTests
     public void LevelChoiceLoadsTheLevel()
     {
         Play.Start("MainMenu", "lives", 1);
-        GameObject loading = Play.Get<MainMenu>("MainMenu").LoadingPanel;
-        Play.Do("call MainMenu MainMenuButtons career", "call MainMenu LevelSelection 5");
-        Assert.True(loading.activeSelf);
-        Assert.Equal("GamePlay", Host.sceneName);
+        string loading = Play.Do("call MainMenu MainMenuButtons career", "call MainMenu LevelSelection 5");
+        Assert.Contains("== MainMenu ==", loading);
+        Assert.Contains("LoadingPanel", loading);
+        Assert.Contains("== GamePlay ==", Play.Do("wait 1"));
         Assert.Equal(5, MainMenu.CurrentLevel);
         Assert.Equal(3, MainMenu.Currentlives);
-        Assert.True(GameObject.Find("LevelsToEnable").transform.GetChild(4).gameObject.activeSelf);
     }
 }

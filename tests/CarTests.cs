@@ -7,17 +7,15 @@ public class CarTests
     [Fact]
     public void MainMenuSetsVolumesPlaysMusicAndOpensScreens()
     {
-        Play.Start("mainMenuScene");
+        Assert.Contains("sound bgSound volume 1", Play.Start("mainMenuScene"));
         Assert.Equal(300, PlayerPrefs.GetInt("progressBarWidth_FX"));
         Assert.Equal(300, PlayerPrefs.GetInt("progressBarWidth_Sound"));
-        AudioSource music = Play.Get<MainMenuController_Script>("MainMenuController").bgSoundsource;
-        Assert.True(music.isPlaying && music.loop && music.volume == 1f);
+        Assert.True(Play.Get<MainMenuController_Script>("MainMenuController").bgSoundsource.loop);
         Assert.Contains("open URL", Play.Do("call MainMenuController Ratebtn"));
         Assert.Contains("open URL", Play.Do("call MainMenuController Morebtn"));
-        Assert.Contains("== settingsSoundMenu ==", Play.Do("call MainMenuController Setting"));
-        Play.Start("mainMenuScene", "progressBarWidth_Sound", 150, "SelectedPlayerCar", 4);
-        Assert.Equal(0.5f, Play.Get<MainMenuController_Script>("MainMenuController").bgSoundsource.volume);
-        Assert.Contains("== carGarageScene ==", Play.Do("call MainMenuController Playbtn"));
+        Assert.Contains("== settingsSoundMenu ==", Play.Do("call MainMenuController Setting", "wait 1"));
+        Assert.Contains("sound bgSound volume 0.5", Play.Start("mainMenuScene", "progressBarWidth_Sound", 150, "SelectedPlayerCar", 4));
+        Assert.Contains("== carGarageScene ==", Play.Do("call MainMenuController Playbtn", "wait 1"));
         Assert.Equal(1, PlayerPrefs.GetInt("SelectedPlayerCar"));
     }
 
@@ -25,13 +23,13 @@ public class CarTests
     public void SettingsBarsStepBy30WithinTheirBounds()
     {
         Play.Start("settingsSoundMenu", "progressBarWidth_Sound", 300, "progressBarWidth_FX", 0);
-        Assert.Contains("Texture at 550,220 270x27", Play.Do("click 514 232", "wait 1"));
+        Assert.Contains("Texture at 550,220 270x27", Play.Do("click 514 232"));
         Assert.Equal(270, PlayerPrefs.GetInt("progressBarWidth_Sound"));
         Play.Do("click 886 232", "click 886 232");
         Assert.Equal(300, PlayerPrefs.GetInt("progressBarWidth_Sound"));
         Play.Do("click 514 347");
         Assert.Equal(0, PlayerPrefs.GetInt("progressBarWidth_FX"));
-        Assert.Contains("Texture at 550,335 30x27", Play.Do("click 886 347", "wait 1"));
+        Assert.Contains("Texture at 550,335 30x27", Play.Do("click 886 347"));
         Assert.Equal(30, PlayerPrefs.GetInt("progressBarWidth_FX"));
         Assert.Contains("== mainMenuScene ==", Play.Do("click 280 671"));
     }
@@ -39,8 +37,7 @@ public class CarTests
     [Fact]
     public void GarageDrivesTheCarsBetweenTheTargets()
     {
-        Play.Start("carGarageScene", "SelectedPlayerCar", 1, "progressBarWidth_Sound", 300);
-        Assert.True(Play.Get<GarageController_Script>("GarageController").bgSoundsource.isPlaying);
+        Assert.Contains("sound bgSound volume 1", Play.Start("carGarageScene", "SelectedPlayerCar", 1, "progressBarWidth_Sound", 300));
         Assert.DoesNotContain("previousButtonStyle", Play.Do("wait 120"));
         Assert.Equal(-62.3f, Play.At("Car 1").z, 1);
         Play.Do("click 957 374", "wait 120");
@@ -54,6 +51,11 @@ public class CarTests
         Assert.Contains("== LevelSelection ==", Play.Do("click 848 720"));
         Play.Start("carGarageScene", "SelectedPlayerCar", 1);
         Assert.Contains("== mainMenuScene ==", Play.Do("click 96 720"));
+        // Back to the garage from level selection, on the last car.
+        Play.Start("carGarageScene", "SelectedPlayerCar", 5);
+        Play.Do("wait 120", "click 957 374", "wait 120", "click 848 720", "click 100 660", "wait 120");
+        Assert.NotNull(GameObject.Find("Car 6"));
+        Assert.DoesNotContain("Exception", Play.errors.ToString());
     }
 
     [Fact]

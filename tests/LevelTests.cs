@@ -11,10 +11,11 @@ public class LevelTests
     {
         Play.Start("MainMenu", "bike1", 1);
         string screen = Play.Do("call MainMenu MainMenuButtons garage", "call MainMenu MainMenuButtons nextB",
-            "call MainMenu MainMenuButtons select", "call MainMenu LevelSelection 2");
-        Assert.True(GameObject.Find("floor 0") != null && GameObject.Find("floor 1") == null);
-        Assert.True(GameObject.Find("LevelsToEnable").transform.GetChild(1).gameObject.activeSelf);
-        Assert.Equal(-47f, Play.At("Bike 1").x);
+            "call MainMenu MainMenuButtons select", "call MainMenu LevelSelection 2", "wait 1");
+        Assert.NotNull(Play.Line(screen, "floor 0"));
+        Assert.Null(Play.Line(screen, "floor 1"));
+        Assert.NotNull(Play.Line(screen, "Level 2"));
+        Assert.Equal("Bike 1 at (-47.0, 0.0, 0.0)", Play.Line(screen, "Bike 1"));
         Assert.Contains("lives: \"4\"", screen);
         Assert.Contains("livesX: \"x 4\"", screen);
         Assert.True(Play.Get<GamePlayDesign>("scripts").ContAndrewardVideoButton[0].activeSelf);
@@ -24,7 +25,7 @@ public class LevelTests
     public void LivesLabelsAndButtonsFollowTheLivesLeft()
     {
         Play.Start("MainMenu");
-        Play.Do("call MainMenu LevelSelection 1", "call scripts GameButtonDesign continue", "call scripts GameButtonDesign continue");
+        Play.Do("call MainMenu LevelSelection 1", "wait 1", "call scripts GameButtonDesign continue", "call scripts GameButtonDesign continue");
         GameObject[] buttons = Play.Get<GamePlayDesign>("scripts").ContAndrewardVideoButton;
         Assert.True(buttons[1].activeSelf && !buttons[0].activeSelf && !buttons[2].activeSelf);
         string screen = Play.Do("call scripts GameButtonDesign continue");
@@ -38,12 +39,14 @@ public class LevelTests
     public void CountdownThenRaceTimer()
     {
         Play.Start("MainMenu");
-        Assert.Contains("countdown: \"3\"", Play.Do("call MainMenu LevelSelection 1"));
+        string three = Play.Do("call MainMenu LevelSelection 1", "wait 1");
+        Assert.Contains("countdown: \"3\"", three);
+        Assert.Contains("[SignalLightRed]", Play.Line(three, "FSignal"));
         Assert.Contains("countdown: \"GO!\"", Play.Do("wait 150"));
         string go = Play.Do("wait 30");
         Assert.Contains("HUD", go);
         Assert.DoesNotContain("countdown", go);
-        Assert.Equal("SignalLightGreen", GameObject.Find("FSignal").GetComponent<Renderer>().material.name);
+        Assert.Contains("[SignalLightGreen]", Play.Line(go, "FSignal"));
         Assert.Contains("time: \"00:01\"", Play.Do("wait 90"));
     }
 
@@ -60,6 +63,10 @@ public class LevelTests
         float speed = Bike.body.velocity.x;
         Play.Do("call scripts LeftButton false", "call scripts JumpButton", "call scripts NosButton");
         Assert.True(Bike.body.velocity.y > 4f && Bike.body.velocity.x > speed + 9f && !Bike.isJump && !Bike.isNos);
+        string landed = Play.Do("call scripts RightButton true", "wait 30", "call scripts RightButton false", "wait 40");
+        Assert.Matches(@"^Bike 0 at \(-?[0-9.]+, 0\.0, 0\.0\)$", Play.Line(landed, "Bike 0"));
+        Play.Do("call scripts AccButton true", "wait 200");
+        Assert.True(BodyTrigger.finish);
     }
 
     [Fact]
@@ -90,7 +97,7 @@ public class LevelTests
     public void FinishSavesStarsUnlocksTheNextLevelAndShowsThePanel()
     {
         Play.Level(3, "star2", 1);
-        string finished = Play.Do("call scripts AccButton true", "wait 170");
+        string finished = Play.Do("call scripts AccButton true", "wait 180");
         Assert.True(BodyTrigger.finish);
         Assert.DoesNotContain("HUD", finished);
         Assert.Equal(3, PlayerPrefs.GetInt("star2"));
@@ -104,7 +111,7 @@ public class LevelTests
     public void TheLastLevelUnlocksNoMore()
     {
         Play.Level(45, "levels", 44);
-        Play.Do("call scripts AccButton true", "wait 170");
+        Play.Do("call scripts AccButton true", "wait 180");
         Assert.True(BodyTrigger.finish);
         Assert.Equal(44, PlayerPrefs.GetInt("levels"));
     }
@@ -115,12 +122,13 @@ public class LevelTests
         Play.Level(1);
         string screen = Play.Do("call scripts BrakeingButton true", "wait 80");
         Assert.True(Motorcycle_Controller.crash);
-        Assert.True(GameObject.Find("AudioSources").transform.GetChild(1).GetComponent<AudioSource>().isPlaying);
-        Assert.NotNull(GameObject.Find("explosion"));
+        Assert.Contains("sound mine sound volume 1", screen);
+        Assert.NotNull(Play.Line(screen, "explosion"));
         Assert.DoesNotContain("HUD", screen);
-        float x = Play.At("Bike 0").x;
-        Assert.Contains("LevelFailPanel", Play.Do("wait 120"));
-        Assert.NotEqual(x, Play.At("Bike 0").x);
+        string failed = Play.Do("wait 120");
+        Assert.Contains("LevelFailPanel", failed);
+        Assert.Contains("ad: interstitial would show", failed);
+        Assert.NotEqual(Play.Line(screen, "Bike 0"), Play.Line(failed, "Bike 0"));
     }
 
     [Fact]
@@ -135,7 +143,7 @@ public class LevelTests
         Assert.Equal(-47f, Play.At("Bike 0").x);
         Assert.Equal(2, MainMenu.Currentlives);
         Assert.Contains("== MainMenu ==", Play.Do("call scripts GameButtonDesign home"));
-        Play.Do("call MainMenu LevelSelection 1");
+        Play.Do("call MainMenu LevelSelection 1", "wait 1");
         string next = Play.Do("call scripts GameButtonDesign next");
         Assert.Contains("== MainMenu ==", next);
         Assert.Contains("LevelSelctionPanel", next);
@@ -146,14 +154,17 @@ public class LevelTests
     public void PauseAndResume()
     {
         Play.Level(1);
-        string paused = Play.Do("call scripts AccButton true", "call scripts LevelPause", "wait 30");
+        string paused = Play.Do("call scripts AccButton true", "wait 10", "call scripts LevelPause");
         Assert.Contains("LevelPausePanel", paused);
         Assert.DoesNotContain("HUD", paused);
-        Assert.Equal(0f, Time.timeScale);
-        float x = Play.At("Bike 0").x;
-        Assert.Equal(x, Play.At("Bike 0").x);
-        Assert.DoesNotContain("LevelPausePanel", Play.Do("call scripts LevelResume", "wait 10"));
-        Assert.True(Play.At("Bike 0").x > x);
+        Assert.Equal(Play.Line(paused, "Bike 0"), Play.Line(Play.Do("wait 30"), "Bike 0"));
+        string resumed = Play.Do("call scripts LevelResume", "call scripts AccButton true", "wait 10");
+        Assert.DoesNotContain("LevelPausePanel", resumed);
+        Assert.Contains("AccButton", resumed);
+        Assert.True(Play.Read(resumed, "Bike 0").x > Play.Read(paused, "Bike 0").x);
+        Play.Do("call scripts LevelPause", "call scripts GameButtonDesign home");
+        Assert.Contains("NotEnoughCoins", Play.Do("call MainMenu MainMenuButtons garage", "call MainMenu MainMenuButtons nextB", "call MainMenu MainMenuButtons purchase"));
+        Assert.DoesNotContain("NotEnoughCoins", Play.Do("wait 60"));
     }
 
     [Fact]
@@ -181,8 +192,8 @@ public class LevelTests
         Assert.True(GamePlayDesign.isStar[0] && !GamePlayDesign.isStar[1]);
         Assert.Equal(1, BodyTrigger.Star);
         Assert.Null(GameObject.FindGameObjectWithTag("star1"));
-        Assert.True(GameObject.Find("AudioSources").transform.GetChild(0).GetComponent<AudioSource>().isPlaying);
-        Assert.True(Play.Get<ParticleSystem>("CoinSmoke").isPlaying);
+        Assert.Contains("sound star sound volume 1", screen);
+        Assert.Contains("effect CoinSmoke", screen);
         Assert.Equal(-42f, Play.At("CoinSmoke").x);
         Assert.DoesNotContain("star1 marker", screen);
         Assert.Contains("star2 marker", screen);
@@ -192,15 +203,17 @@ public class LevelTests
     public void FanPipeAndPushBackZones()
     {
         Play.Level(1);
-        Play.Do("call scripts AccButton true", "wait 110");
-        Renderer pipe = Play.Get<Renderer>("pipe");
-        Assert.Equal("pipeTranMat", pipe.material.name);
-        Play.Do("wait 20");
-        Assert.Equal("pipeOrigMat", pipe.material.name);
-        Play.Do("wait 60");
+        Assert.Contains("[pipeTranMat]", Play.Line(Play.Do("call scripts AccButton true", "wait 110"), "pipe"));
+        Assert.Contains("[pipeOrigMat]", Play.Line(Play.Do("wait 20"), "pipe"));
+        Play.Do("wait 23");
         Assert.True(Bike.body.velocity.y > 1f);
+        float held = Play.Read(Play.Do("wait 30"), "Bike 0").x;
+        Assert.True(BodyTrigger.finish);
         Play.Do("wait 60");
         Assert.True(Bike.body.velocity.x < 0f);
+        // Letting go in the fan: no forward push.
+        Play.Level(1);
+        Assert.True(held > Play.Read(Play.Do("call scripts AccButton true", "wait 153", "call scripts AccButton false", "wait 29"), "Bike 0").x);
     }
 
     [Fact]
@@ -212,18 +225,18 @@ public class LevelTests
         Assert.Equal(10f, block.drag);
         Play.Do("wait 20");
         Assert.True(block.drag == 0f && block.angularDrag == 0f && block.constraints == RigidbodyConstraints.None);
-        Assert.NotNull(GameObject.Find("Ground"));
-        Play.Do("wait 120");
-        Assert.Null(GameObject.Find("Ground"));
+        Assert.True(Play.Read(Play.Do("wait 30"), "Ground").y < -2f);
+        Assert.Null(Play.Line(Play.Do("wait 90"), "Ground"));
     }
 
     [Fact]
     public void MinimapMarkerFollowsThePlayer()
     {
         Play.Level(1);
-        Play.Do("call scripts AccButton true", "wait 30");
-        Assert.Equal(Play.At("body").x, Play.At("player marker").x);
-        Assert.Equal(-38f, Play.At("star2 marker").x);
+        string screen = Play.Do("call scripts AccButton true", "wait 30");
+        Assert.Equal(Play.Read(screen, "Bike 0").x, Play.Read(screen, "player marker").x);
+        Assert.NotEqual(-47f, Play.Read(screen, "player marker").x);
+        Assert.Equal(-38f, Play.Read(screen, "star2 marker").x);
     }
 
     [Fact]
@@ -231,16 +244,14 @@ public class LevelTests
     {
         Play.Level(1);
         Play.Do("call scripts BrakeingButton true", "wait 50");
-        Light light = Play.Get<Light>("explosion");
         Vector3 before = Bike.body.velocity;
-        Play.Do("wait 30");
-        Assert.InRange(light.intensity, 0.05f, 0.95f);
+        string fading = Play.Line(Play.Do("wait 30"), "explosion");
+        Assert.DoesNotContain("light 1.00", fading);
+        Assert.DoesNotContain("light 0.00", fading);
         // Drag alone would only have slowed it.
         Assert.True(Vector3.Distance(before * (float)System.Math.Pow(1 - 1 / 60.0, 30), Bike.body.velocity) > 0.5f);
-        Play.Do("wait 60");
-        Assert.Equal(0f, light.intensity);
-        Play.Do("wait 100");
-        Assert.Null(GameObject.Find("explosion"));
+        Assert.Contains("light 0.00", Play.Line(Play.Do("wait 60"), "explosion"));
+        Assert.Null(Play.Line(Play.Do("wait 100"), "explosion"));
     }
 
     [Fact]
@@ -260,20 +271,15 @@ public class LevelTests
     public void ClickMovesTheCubeOneMoveAtATime()
     {
         Play.Level(1);
-        Play.Do("click 512 384", "wait 5", "click 256 384", "wait 120");
-        Vector3 cube = Play.At("cube");
+        Vector3 cube = Play.Read(Play.Do("click 512 384", "wait 5", "click 256 384", "wait 120"), "cube");
         Assert.InRange(cube.x, 1.5f, 2.01f);
-        Assert.Equal(100f, cube.z, 2);
-        Play.Do("click 256 384", "wait 120");
-        Assert.InRange(Play.At("cube").x, -20f, -17.9f);
+        Assert.Equal(100f, cube.z);
+        Assert.InRange(Play.Read(Play.Do("click 256 384", "wait 120"), "cube").x, -20f, -17.9f);
     }
 
     [Fact]
     public void FlagWobbles()
     {
-        Play.Level(1);
-        float x = Play.At("flag").x;
-        Play.Do("wait 20");
-        Assert.NotEqual(x, Play.At("flag").x);
+        Assert.NotEqual(Play.Read(Play.Level(1), "flag").x, Play.Read(Play.Do("wait 20"), "flag").x);
     }
 }

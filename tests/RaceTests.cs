@@ -95,6 +95,9 @@ public class RaceTests
         for (int i = 1; i < 6; i++)
             Assert.True((float)Timer_Script.timePositionArray[i - 1] <= (float)Timer_Script.timePositionArray[i]);
         Assert.Contains("== gamePlayScene2 ==", Play.Do("click 800 445"));
+        // Main menu and restart, each from the board of another race.
+        Assert.Contains("== mainMenuScene ==", Race("hold UpArrow", "hold RightArrow", "wait 1400", "click 800 545"));
+        Assert.Contains("== loadingScene ==", Race("hold UpArrow", "hold RightArrow", "wait 1400", "click 800 645"));
     }
 
     [Fact]
@@ -126,27 +129,30 @@ public class RaceTests
     [Fact]
     public void CamerasFollowThePlayersCar()
     {
-        Race("hold UpArrow", "wait 120");
-        Transform camera = GameObject.Find("Camera").transform;
-        Assert.Equal(10f, Vector3.Distance(new Vector3(camera.position.x, 0.5f, camera.position.z), Car), 1);
-        Assert.True(camera.position.z > Car.z);
-        Vector3 map = Play.At("MiniMapCamera");
-        Assert.True(map.x == Car.x && map.y == Car.y);
+        string screen = Race("hold UpArrow", "wait 120");
+        Vector3 car = Play.Read(screen, "PlayerCar 2"), camera = Play.Read(screen, "Camera");
+        Assert.Equal(new Vector3(car.x, car.y + 5f, car.z + 10f), camera);
+        Vector3 map = Play.Read(screen, "MiniMapCamera");
+        Assert.True(map.x == car.x && map.y == car.y);
+        // Turning, the camera follows the car's heading a little behind it.
+        screen = Play.Do("hold RightArrow", "wait 20");
+        float carYaw = Play.Read(screen, "PlayerCar 2", "turned").y, cameraYaw = Play.Read(screen, "Camera", "turned").y;
+        Assert.True(180f < cameraYaw && cameraYaw < carYaw);
+        Assert.InRange(Vector3.Distance(Play.Read(screen, "PlayerCar 2"), Play.Read(screen, "Camera")), 11f, 11.3f);
     }
 
     [Fact]
     public void WheelsSitOnTheGroundSpinAndSkid()
     {
-        Race();
-        GameObject car = GameObject.Find("PlayerCar 2");
-        WheelAlignment_Script wheel = car.transform.GetChild(1).GetComponent<WheelAlignment_Script>();
-        Assert.Equal(0.4f, wheel.transform.position.y, 3);
-        wheel.CorrespondingCollider.rpm = 100f;
-        Play.Do("wait 2");
-        Assert.InRange(wheel.transform.eulerAngles.x, 5f, 25f);
-        Assert.Single(Host.Live(), g => g.name == "skid mark");
-        wheel.CorrespondingCollider.groundHit.sidewaysSlip = -2.5f;
-        Play.Do("wait 3");
-        Assert.Equal(4, System.Linq.Enumerable.Count(Host.Live(), g => g.name == "skid mark"));
+        Assert.Equal(0.4f, Play.Read(Race(), "wheel 1").y);
+        string before = Play.Do("hold UpArrow", "wait 3"), after = Play.Do("wait 1");
+        foreach (string wheel in new[] { "wheel 0", "wheel 1", "wheel 2", "wheel 3" })
+            Assert.NotEqual(Play.Read(before, wheel, "turned"), Play.Read(after, wheel, "turned"));
+        Assert.Null(Play.Line(after, "skid mark"));
+        // Slid sideways between two frames, each wheel drops a skid mark.
+        Transform car = GameObject.Find("PlayerCar 2").transform;
+        car.position += car.right * 0.1f;
+        string skid = Play.Do("wait 1");
+        Assert.Equal(4, System.Linq.Enumerable.Count(skid.Split('\n'), line => line.StartsWith("skid mark at")));
     }
 }

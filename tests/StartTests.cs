@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,20 +7,13 @@ public class StartTests
     [Fact]
     public void EverySceneLoadsWithNoExceptionLogged()
     {
-        TextWriter log = Console.Error;
-        StringWriter errors = new StringWriter();
-        Console.SetError(errors);
-        try
+        foreach (string scene in new[] { "MainMenu", "GamePlay", "mainMenuScene", "settingsSoundMenu", "carGarageScene",
+            "LevelSelection", "loadingScene", "gamePlayScene", "gamePlayScene2", "moreGamesScene" })
         {
-            foreach (string scene in new[] { "MainMenu", "GamePlay", "mainMenuScene", "settingsSoundMenu", "carGarageScene",
-                "LevelSelection", "loadingScene", "gamePlayScene", "gamePlayScene2", "moreGamesScene" })
-            {
-                Play.Start(scene, "SelectedPlayerCar", 1);
-                Assert.Equal(scene, Host.sceneName);
-                Play.Do("wait 30");
-            }
+            Play.Start(scene, "SelectedPlayerCar", 1);
+            Assert.Equal(scene, Host.sceneName);
+            Play.Do("wait 30");
+            Assert.DoesNotContain("Exception", Play.errors.ToString());
         }
-        finally { Console.SetError(log); }
-        Assert.DoesNotContain("Exception", errors.ToString());
     }
 }

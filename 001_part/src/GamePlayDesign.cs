@@ -240,6 +240,7 @@ public class GamePlayDesign : MonoBehaviour
     }
     public void LevelResume()
     {
+        HUD.SetActive(true);
         LevelPausePanel.SetActive(false);
         Time.timeScale = 1f;
     }

@@ -75,6 +75,8 @@ public class MainMenu : MonoBehaviour
     }
     void Start()
     {
+        // Home from the pause panel leaves the time scale at 0.
+        Time.timeScale = 1;
         ReusableLives = PlayerPrefs.GetInt("lives", 0);
         LivesText.text = ReusableLives + " Lives";
 

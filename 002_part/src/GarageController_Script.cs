@@ -53,6 +53,7 @@ public class GarageController_Script : MonoBehaviour {
 		}
 		
 		isNotDisableFunction=false;
+		GarageTarget2Controller_Script1.setTriggerOFF=false;
 		
 		
 	}

@@ -89,6 +89,7 @@ public class PauseController_Script : MonoBehaviour {
 				// runs.
 				Application.LoadLevel("loadingScene");
 				restarted = false;
+				paused = false;
 				
 				SoundController_Script.EVolume=PlayerPrefs.GetInt("progressBarWidth_FX");
 				SoundController_Script.LVolume=0;

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: application, saved settings, input, time, screen, log, OnGUI,
-// audio and looks. Audio and looks only record what they were told; nothing is drawn or heard.
+// audio and looks. Audio and looks only record what they were told, and a sound or an effect
+// that starts prints a line; nothing is drawn or heard.
 using System;
 using System.Collections.Generic;
 
@@ -8,11 +9,11 @@ namespace UnityEngine
     public static class Application
     {
         public static int loadedLevel;
-        // Scene loads take effect at the end of the frame.
+        // Scene loads take effect at the end of the frame, async ones at the end of the next.
         public static void LoadLevel(int index) { Host.RequestLoad(index); }
         public static void LoadLevel(string name) { Host.RequestLoad(name); }
-        public static void LoadLevelAsync(int index) { Host.RequestLoad(index); }
-        public static void LoadLevelAsync(string name) { Host.RequestLoad(name); }
+        public static void LoadLevelAsync(int index) { Host.RequestLoad(index, 1); }
+        public static void LoadLevelAsync(string name) { Host.RequestLoad(name, 1); }
         public static void OpenURL(string url) { Console.WriteLine("open URL " + url); }
         public static void Quit() { Host.quit = true; }
     }
@@ -117,8 +118,12 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop, isPlaying;
-        public void Play() { isPlaying = true; }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        public void Play()
+        {
+            isPlaying = true;
+            Console.WriteLine("sound {0} volume {1:0.##}", clip != null ? clip.name : name, volume);
+        }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { Console.WriteLine("sound {0} volume {1:0.##}", clip, volume * volumeScale); }
     }
 
     public static class AudioListener
@@ -139,7 +144,11 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying;
-        public void Play() { isPlaying = true; }
+        public void Play()
+        {
+            isPlaying = true;
+            Console.WriteLine("effect " + name);
+        }
     }
 
     public static class Gizmos

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's physics, plain: box colliders, bodies that move by their forces
-// (no gravity, no collision response), trigger and collision messages, rays and cameras.
+// and gravity and stop against solid colliders that have no body, trigger and collision messages,
+// rays, cameras and wheels.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,6 +64,7 @@ namespace UnityEngine
     public static class Physics
     {
         static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+        static readonly Vector3 gravity = new Vector3(0f, -9.81f, 0f);
 
         internal static void Reset() { touching = new HashSet<Tuple<Collider, Collider>>(); }
 
@@ -74,16 +76,44 @@ namespace UnityEngine
             return a0.x <= b1.x && b0.x <= a1.x && a0.y <= b1.y && b0.y <= a1.y && a0.z <= b1.z && b0.z <= a1.z;
         }
 
+        static readonly Vector3[] axes = { Vector3.right, Vector3.up, Vector3.forward };
+
+        // Overlapping once a is moved by offset; boxes that only touch don't count.
+        static bool Inside(Collider a, Collider b, Vector3 offset)
+        {
+            Vector3 a0 = a.min + offset - b.max, a1 = a.max + offset - b.min;
+            const float e = 1e-4f;
+            return a0.x < -e && a1.x > e && a0.y < -e && a1.y > e && a0.z < -e && a1.z > e;
+        }
+
         // Moves the bodies, then sends the messages for overlaps that began or ended.
         internal static void Step()
         {
-            foreach (Rigidbody body in Host.Live().Select(g => g.GetComponent<Rigidbody>()).Where(b => b != null))
-            {
-                body.velocity = body.velocity * Mathf.Clamp(1f - body.drag * Time.deltaTime, 0f, 1f);
-                body.transform.position += body.velocity * Time.deltaTime;
-            }
             List<Collider> all = Colliders();
             List<Rigidbody> bodies = all.Select(c => c.attachedRigidbody).ToList();
+            List<Collider> solids = all.Where((c, i) => bodies[i] == null && !c.isTrigger).ToList();
+            foreach (Rigidbody body in Host.Live().Select(g => g.GetComponent<Rigidbody>()).Where(b => b != null))
+            {
+                if (body.constraints == RigidbodyConstraints.FreezeAll) { body.velocity = Vector3.zero; continue; }
+                body.velocity = (body.velocity + gravity * Time.deltaTime) * Mathf.Clamp(1f - body.drag * Time.deltaTime, 0f, 1f);
+                List<Collider> own = all.Where((c, i) => bodies[i] == body && !c.isTrigger).ToList();
+                // One axis at a time, so a body that moves into a solid stops against it and slides on.
+                foreach (Vector3 axis in axes)
+                {
+                    float d = Vector3.Dot(body.velocity, axis) * Time.deltaTime;
+                    bool stopped = false;
+                    foreach (Collider c in own)
+                        foreach (Collider solid in solids)
+                            if (d != 0f && !Inside(c, solid, Vector3.zero) && Inside(c, solid, axis * d))
+                            {
+                                d = Vector3.Dot(d > 0f ? solid.min - c.max : solid.max - c.min, axis);
+                                stopped = true;
+                            }
+                    body.transform.position += axis * d;
+                    if (stopped) body.velocity -= axis * Vector3.Dot(body.velocity, axis);
+                }
+            }
+            foreach (WheelCollider wheel in Host.Live().SelectMany(g => g.components.OfType<WheelCollider>())) wheel.Step();
             HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
@@ -177,14 +207,31 @@ namespace UnityEngine
     public class WheelCollider : Component
     {
         public Vector3 center;
-        public float radius = 0.5f, suspensionDistance = 0.3f, steerAngle, rpm;
-        // What GetGroundHit gives; the stand-in has no tyre model, so it is set from outside.
-        public WheelHit groundHit;
+        public float radius = 0.5f, suspensionDistance = 0.3f, steerAngle;
+        public float rpm { get; private set; }
+        WheelHit groundHit;
+        bool grounded, placed;
+        Vector3 last;
+
+        // Each step: the spin from how far it moved along its forward, the sideways slip from how
+        // fast it moved sideways, and where a ray down meets the ground.
+        internal void Step()
+        {
+            Vector3 now = transform.TransformPoint(center), moved = placed ? now - last : Vector3.zero;
+            float minutes = Time.deltaTime / 60f;
+            rpm = minutes > 0f ? Vector3.Dot(moved, transform.forward) / (2f * (float)Math.PI * radius) / minutes : 0f;
+            groundHit.sidewaysSlip = Time.deltaTime > 0f ? Vector3.Dot(moved, transform.right) / Time.deltaTime : 0f;
+            RaycastHit hit;
+            grounded = Physics.Raycast(now, -transform.up, out hit, suspensionDistance + radius);
+            groundHit.point = hit.point;
+            last = now;
+            placed = true;
+        }
 
         public bool GetGroundHit(out WheelHit hit)
         {
             hit = groundHit;
-            return true;
+            return grounded;
         }
     }
 }
