@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// On the bike's body: counts the stars of the run and reacts to the checkpoint and the finish.
+/// On the bike's body: holds the run's star count, which Wheels adds to, and reacts to the
+/// checkpoint and the finish.
 /// </summary>
 public class BodyTrigger : MonoBehaviour
 {

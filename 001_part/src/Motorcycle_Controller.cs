@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Drives one bike from the touch buttons that GamePlayDesign sets, or from tilt when the saved
-/// "control" is "true". The track runs along +x.
+/// Drives one bike from the touch buttons that GamePlayDesign sets; when the saved "control" is
+/// "true", tilt leans it in place of the lean buttons. The track runs along +x.
 /// </summary>
 public class Motorcycle_Controller : MonoBehaviour
 {

@@ -58,7 +58,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogException(Exception e) { Console.Error.WriteLine(e); }
+        internal static void LogException(Exception e) { Console.Error.WriteLine(e); }
     }
 
     public class GUIStyle
@@ -143,10 +143,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
         public void Play()
         {
-            isPlaying = true;
             Console.WriteLine("effect " + name);
         }
     }

@@ -14,11 +14,10 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool isTrigger;
-        public Vector3 center;
         public Vector3 size = new Vector3(1f, 1f, 1f);
 
-        internal Vector3 min { get { return transform.position + center - size / 2f; } }
-        internal Vector3 max { get { return transform.position + center + size / 2f; } }
+        internal Vector3 min { get { return transform.position - size / 2f; } }
+        internal Vector3 max { get { return transform.position + size / 2f; } }
         internal Rigidbody attachedRigidbody
         {
             get
@@ -33,26 +32,26 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public float mass = 1f, drag, angularDrag;
+        public float drag, angularDrag;
         public RigidbodyConstraints constraints;
         public Vector3 velocity;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
-            velocity += force / mass * (mode == ForceMode.Force ? Time.deltaTime : 1f);
+            velocity += force * (mode == ForceMode.Force ? Time.deltaTime : 1f);
         }
     }
 
     public class Collision
     {
-        public Collider collider;
+        internal Collider collider;
         public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public struct Ray
     {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction / direction.magnitude; }
+        internal Vector3 origin, direction;
+        internal Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction / direction.magnitude; }
     }
 
     public struct RaycastHit
