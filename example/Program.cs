@@ -90,13 +90,14 @@ public static class Program
         {
             Renderer look = g.GetComponent<Renderer>();
             Light light = g.GetComponent<Light>();
-            if (look == null && light == null && g.GetComponent<Rigidbody>() == null && g.GetComponent<Camera>() == null) continue;
+            Camera camera = g.GetComponent<Camera>();
+            if (look == null && light == null && camera == null && g.GetComponent<Rigidbody>() == null) continue;
             screen.AppendFormat("{0} at {1}", g.name, g.transform.position);
             string turned = g.transform.eulerAngles.ToString().Replace("-0.0", "0.0").Replace("360.0", "0.0");
             if (turned != "(0.0, 0.0, 0.0)") screen.Append(" turned " + turned);
             if (look != null && look.material != null) screen.Append(" [" + look.material + "]");
             if (light != null) screen.AppendFormat(" light {0:0.00}", light.intensity);
-            if (g.GetComponent<Camera>() != null) screen.Append(" (camera)");
+            if (camera != null) screen.Append(" (camera)");
             screen.Append('\n');
         }
         foreach (Host.Control c in Host.drawn)

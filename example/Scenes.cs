@@ -323,7 +323,6 @@ public static class Scenes
         // The skid mark is a prefab: kept under an inactive object, its copies are active.
         GameObject skidMark = Obj("skid mark", Obj("prefabs", null, false));
         skidMark.AddComponent<Renderer>();
-        GameObject chosen = null;
         for (int i = 0; i < 6; i++)
         {
             GameObject car = Car("PlayerCar " + (i + 1), 0f, 0f);
@@ -339,8 +338,8 @@ public static class Scenes
                 wheel.SlipPrefab = skidMark;
             }
             race.playerCarArray[i] = car;
-            if (i == Mathf.Clamp(PlayerPrefs.GetInt("SelectedPlayerCar") - 1, 0, 5)) chosen = car;
         }
+        GameObject chosen = race.playerCarArray[Mathf.Clamp(PlayerPrefs.GetInt("SelectedPlayerCar") - 1, 0, 5)];
         // The chase camera starts behind the chosen car, at its distance and height.
         GameObject chase = Obj("Camera");
         chase.transform.position = chosen.transform.position + new Vector3(0f, 5f, 10f);

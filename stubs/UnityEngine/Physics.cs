@@ -100,10 +100,11 @@ namespace UnityEngine
                 foreach (Vector3 axis in axes)
                 {
                     float d = Vector3.Dot(body.velocity, axis) * Time.deltaTime;
+                    if (d == 0f) continue;
                     bool stopped = false;
                     foreach (Collider c in own)
                         foreach (Collider solid in solids)
-                            if (d != 0f && !Inside(c, solid, Vector3.zero) && Inside(c, solid, axis * d))
+                            if (!Inside(c, solid, Vector3.zero) && Inside(c, solid, axis * d))
                             {
                                 d = Vector3.Dot(d > 0f ? solid.min - c.max : solid.max - c.min, axis);
                                 stopped = true;
