@@ -135,12 +135,15 @@ public class BikeTests
     [Fact]
     public void LevelChoiceLoadsTheLevel()
     {
-        Play.Start("MainMenu", "lives", 1);
+        // The bike saved in an earlier run.
+        Play.Start("MainMenu", "lives", 1, "bikes", 1);
         string loading = Play.Do("call MainMenu MainMenuButtons career", "call MainMenu LevelSelection 5");
         Assert.Contains("== MainMenu ==", loading);
         Assert.Contains("LoadingPanel", loading);
-        Assert.Contains("== GamePlay ==", Play.Do("wait 1"));
+        string level = Play.Do("wait 1");
+        Assert.Contains("== GamePlay ==", level);
+        Assert.Contains("Bike 1 at", level);
         Assert.Equal(5, MainMenu.CurrentLevel);
-        Assert.Equal(3, MainMenu.Currentlives);
+        Assert.Equal(5, MainMenu.Currentlives);
     }
 }

@@ -275,6 +275,9 @@ public class LevelTests
         Assert.InRange(cube.x, 1.5f, 2.01f);
         Assert.Equal(100f, cube.z);
         Assert.InRange(Play.Read(Play.Do("click 256 384", "wait 120"), "cube").x, -20f, -17.9f);
+        // Twice the speed, there within a quarter of a second.
+        Play.Get<PPFXClickMoveSmooth>("cube").speed = 10f;
+        Assert.InRange(Play.Read(Play.Do("click 512 384", "wait 15"), "cube").x, -2.01f, -1.5f);
     }
 
     [Fact]

@@ -102,6 +102,8 @@ public class MainMenu : MonoBehaviour
         // panel, so both lists must follow the same order.
         Bikes[PlayerPrefs.GetInt("bikes")].SetActive(true);
         StoreUpgradePanel.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("bikes")).gameObject.SetActive(true);
+        // The garage, the lives and the level start from the saved bike.
+        CurrentBike = bikeIndex = PlayerPrefs.GetInt("bikes");
 
         if (PlayerPrefs.GetInt("music") == 0)
         {
@@ -482,8 +484,7 @@ public class MainMenu : MonoBehaviour
 
     /// <summary>
     /// levelNum is stored for the gameplay scene, which must be the next scene in the build order.
-    /// Lives use bikeIndex, which only the garage buttons change, so this can differ from the saved
-    /// "bikes" value.
+    /// Lives use bikeIndex: the saved bike, or the one the garage buttons last showed.
     /// </summary>
     public void LevelSelection(int levelNum)
     {
@@ -547,7 +548,7 @@ public class MainMenu : MonoBehaviour
 
     /// <summary>
     /// Shows a random hint every three seconds. temp must not be empty. The first pick leaves out
-    /// the last entry; the second pick, right after it, includes it.
+    /// the last entry; the second pick, three seconds later, includes it.
     /// </summary>
     IEnumerator hints()
     {
@@ -558,6 +559,7 @@ public class MainMenu : MonoBehaviour
             yield return new WaitForSeconds(3);
             i = Random.Range(0, temp.Length);
             hintsText.text = temp[i];
+            yield return new WaitForSeconds(3);
 
         }
     }

@@ -19,8 +19,8 @@ public class PPFXClickMoveSmooth : MonoBehaviour {
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit)) {
 				if(hit.collider.tag == tagName) {
-					dist = Vector3.Distance(transform.position, hit.point);
 					if(!anim) {
+						dist = Vector3.Distance(transform.position, hit.point);
 						anim = true;
 						StartCoroutine(Move(hit.point));
 					}
@@ -32,10 +32,10 @@ public class PPFXClickMoveSmooth : MonoBehaviour {
 	private IEnumerator Move(Vector3 _newPos){
 		// Height is dropped, so the object always travels along y = 0.
 		_newPos = new Vector3(_newPos.x, 0f, _newPos.z);
+		Vector3 velocity = Vector3.zero;
 		// Stops once within radius (2 units), so the object halts short of the clicked point.
 		while( dist > radius ){
-			float step = speed * Time.deltaTime; // calculate distance to move
-			Vector3 velocity = Vector3.zero;
+			float step = 1f / speed; // smooth time: the higher the speed, the sooner it arrives
 			transform.position = Vector3.SmoothDamp(transform.position, _newPos, ref velocity, step);
 			dist = Vector3.Distance(transform.position, _newPos);
 			yield return null;

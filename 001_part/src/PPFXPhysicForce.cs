@@ -27,7 +27,7 @@ public class PPFXPhysicForce : MonoBehaviour {
 			//If the object have a rigidbody add a explosion force to it.
 			if(_rb!=null)
 				//Require function "AddExplosionForce" - VERY USEFULL
-			colliders[i].rigidbody.AddExplosionForce(force, transform.position, radius, new Vector3(UnityEngine.Random.Range(-3,3), UnityEngine.Random.Range(-3,3), UnityEngine.Random.Range(-3,3)), ForceMode.Impulse);
+			_rb.AddExplosionForce(force, transform.position, radius, new Vector3(UnityEngine.Random.Range(-3,3), UnityEngine.Random.Range(-3,3), UnityEngine.Random.Range(-3,3)), ForceMode.Impulse);
 		}
 		yield return null;
 	}

@@ -61,7 +61,7 @@ public class Wheels : MonoBehaviour {
             {
                 return;
             }
-            StartCoroutine(unfreezeRigidbody(obj));
+            StartCoroutine(unfreezeRigidbody(obj.gameObject.GetComponent<Rigidbody>()));
         }
     }
 
@@ -81,9 +81,9 @@ public class Wheels : MonoBehaviour {
             isFanOn2 = true;
             print("sadncjka");
         }
-        // Each star is destroyed as it is collected, so it can only add to BodyTrigger.Star once,
-        // even though both wheels can touch it.
-        if (obj.gameObject.tag == "star1" || obj.gameObject.tag == "star2" || obj.gameObject.tag == "star3")
+        // Each star is hidden and destroyed as it is collected, so it can only add to
+        // BodyTrigger.Star once, even when both wheels touch it in the same step.
+        if ((obj.gameObject.tag == "star1" || obj.gameObject.tag == "star2" || obj.gameObject.tag == "star3") && obj.gameObject.activeSelf)
         {
             GameObject.Find("AudioSources").transform.GetChild(0).GetComponent<AudioSource>().Play(); 
             GameObject g = GameObject.Find("CoinSmoke");
@@ -104,6 +104,7 @@ public class Wheels : MonoBehaviour {
                 GamePlayDesign.isStar[2] = true;
                 print(GamePlayDesign.isStar[2]);
             }
+            obj.gameObject.SetActive(false);
             Destroy(obj.gameObject);
             BodyTrigger.Star++;
         }
@@ -130,9 +131,11 @@ public class Wheels : MonoBehaviour {
     /// The block holds for .35s after first contact, then loses drag and all constraints so it
     /// falls, and is destroyed 2s later.
     /// </summary>
-    IEnumerator unfreezeRigidbody(Collision obj)
+    IEnumerator unfreezeRigidbody(Rigidbody obj)
     {
         yield return new WaitForSeconds(.35f);
+        // Touched again just before it went, the block may be gone by now.
+        if (obj == null) yield break;
         obj.gameObject.GetComponent<Rigidbody>().drag = 0;
         obj.gameObject.GetComponent<Rigidbody>().angularDrag = 0;
 

@@ -103,7 +103,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
         public AudioSource audio { get { return gameObject.audio; } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         internal virtual Component Copy() { return (Component)MemberwiseClone(); }
     }
