@@ -7,7 +7,6 @@ public class RaceTests
 {
     static string Race(params string[] commands)
     {
-        carsController_Script.positionText = null;
         Play.Start("gamePlayScene", "SelectedPlayerCar", 2, "progressBarWidth_FX", 150);
         return Play.Do(commands);
     }
@@ -18,7 +17,8 @@ public class RaceTests
     public void HudShowsPositionAndLaps()
     {
         string start = Race();
-        Assert.Contains("Label at 10,102 100x50: [randomTextStyle]", start);
+        // All six tie at the start.
+        Assert.Contains("Label at 10,102 100x50: \"1/6\"", start);
         Assert.Contains("Label at 930,180 100x50: \"0/2\"", start);
         string ahead = Play.Do("hold UpArrow", "hold RightArrow", "wait 650");
         Assert.Contains("\"1/6\"", ahead);

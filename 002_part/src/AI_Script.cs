@@ -12,14 +12,6 @@ public class AI_Script : MonoBehaviour {
 	
 	void Start () {
 		wayPoint = WayPoint2.start;
-		// Statics outlive a scene reload.
-		switch (enemyNumber) {
-		case 1: carsController_Script.enemy1_checkPoint = 0; break;
-		case 2: carsController_Script.enemy2_checkPoint = 0; break;
-		case 3: carsController_Script.enemy3_checkPoint = 0; break;
-		case 4: carsController_Script.enemy4_checkPoint = 0; break;
-		case 5: carsController_Script.enemy5_checkPoint = 0; break;
-		}
 	}
 	
 	void getPlayerCar(GameObject car) {

@@ -49,7 +49,7 @@ public class GarageController_Script : MonoBehaviour {
 		}else{
 			carsButtonCounter=1;	
 			grageCarsArray[carsButtonCounter-1].SetActive(true);
-			PlayerPrefs.SetInt("SelectedPlayerCar",carsButtonCounter-1);
+			PlayerPrefs.SetInt("SelectedPlayerCar",carsButtonCounter);
 		}
 		
 		isNotDisableFunction=false;
@@ -101,8 +101,6 @@ public class GarageController_Script : MonoBehaviour {
 			
 			PlayerPrefs.SetInt("SelectedPlayerCar",carsButtonCounter);
 			
-			buttonSound_f = PlayerPrefs.GetInt("progressBarWidth_FX");
-			gameObject.audio.PlayOneShot(buttonSound, buttonSound_f/300);
 			GarageCar_Script.freezeCar=false;
 			Application.LoadLevel("LevelSelection");
 		} 

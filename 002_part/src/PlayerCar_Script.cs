@@ -12,7 +12,6 @@ public class PlayerCar_Script : MonoBehaviour {
 	void Start () {
 		// Statics outlive a scene reload.
 		disableControls = false;
-		carsController_Script.player_checkPoint = 0;
 	}
 	
 	void Update () {

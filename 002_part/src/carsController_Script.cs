@@ -76,13 +76,20 @@ public class carsController_Script : MonoBehaviour
 
     public virtual void Start()
     {
-        // Static fields outlive a scene reload, so the lap counters are reset on every Start.
+        // Static fields outlive a scene reload, so the lap and checkpoint counters are reset on
+        // every Start.
         player_lapCount = 0;
         enemy1_lapCount = 0;
         enemy2_lapCount = 0;
         enemy3_lapCount = 0;
         enemy4_lapCount = 0;
         enemy5_lapCount = 0;
+        player_checkPoint = 0;
+        enemy1_checkPoint = 0;
+        enemy2_checkPoint = 0;
+        enemy3_checkPoint = 0;
+        enemy4_checkPoint = 0;
+        enemy5_checkPoint = 0;
 
         // SelectedPlayerCar is 1-based. A missing key reads as 0, which gives index -1 and throws.
         playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1].SetActive(true);
@@ -195,21 +202,21 @@ public class carsController_Script : MonoBehaviour
         int fourth = RuntimeServices.UnboxInt32(positionArray[1]);
         int fifth = RuntimeServices.UnboxInt32(positionArray[0]);
 
-        // All comparisons are strict. If the player's score ties an AI score, no branch matches
-        // and positionText keeps its previous value, which is null before the first match.
-        if (player_Postion > first) {
+        // A player's score that ties an AI score counts as ahead of it, so one branch always
+        // matches.
+        if (player_Postion >= first) {
             positionText = "1/6";
         }
-        if (player_Postion < first && player_Postion > second) {
+        if (player_Postion < first && player_Postion >= second) {
             positionText = "2/6";
         }
-        if (player_Postion < second && player_Postion > third) {
+        if (player_Postion < second && player_Postion >= third) {
             positionText = "3/6";
         }
-        if (player_Postion < third && player_Postion > fourth) {
+        if (player_Postion < third && player_Postion >= fourth) {
             positionText = "4/6";
         }
-        if (player_Postion < fourth && player_Postion > fifth) {
+        if (player_Postion < fourth && player_Postion >= fifth) {
             positionText = "5/6";
         }
         if (player_Postion < fifth) {
@@ -219,10 +226,10 @@ public class carsController_Script : MonoBehaviour
 
     public virtual void wrongWayIndication()
     {
-        // player_checkPoint must be at least 1, or the index is -1 and throws. The warning shows
-        // only when the car points against the last checkpoint's forward. Exactly perpendicular
+        // Before the first checkpoint there is none to point against. The warning shows only
+        // when the car points against the last checkpoint's forward. Exactly perpendicular
         // counts as the right way.
-        if (Vector3.Dot(checkPointsArray[player_checkPoint - 1].transform.forward, playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1].transform.forward) >= 0) {
+        if (player_checkPoint == 0 || Vector3.Dot(checkPointsArray[player_checkPoint - 1].transform.forward, playerCarArray[PlayerPrefs.GetInt("SelectedPlayerCar")-1].transform.forward) >= 0) {
             wrongWayText = string.Empty;
         }
         else {
