@@ -136,10 +136,10 @@ public class Wheels : MonoBehaviour {
         yield return new WaitForSeconds(.35f);
         // Touched again just before it went, the block may be gone by now.
         if (obj == null) yield break;
-        obj.gameObject.GetComponent<Rigidbody>().drag = 0;
-        obj.gameObject.GetComponent<Rigidbody>().angularDrag = 0;
+        obj.drag = 0;
+        obj.angularDrag = 0;
 
-        obj.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+        obj.constraints = RigidbodyConstraints.None;
         Destroy(obj.gameObject, 2);
     }
 
