@@ -31,18 +31,18 @@ public class Wheels : MonoBehaviour {
     {
         if(isFanOn)
         {
-            float num = 0;
+            float forwardPush = 0;
             if (transform.parent.GetComponent<Motorcycle_Controller>().accelerate)
             {
                 // Inside a "fan" zone there is always an upward impulse of 1, plus a small forward
                 // push of .1 only while accelerating.
-                num = .1f;
+                forwardPush = .1f;
             }
             else
             {
-                num = 0;
+                forwardPush = 0;
             }
-            transform.parent.GetComponent<Motorcycle_Controller>().body.AddForce(new Vector3(num, 1, 0), ForceMode.Impulse);
+            transform.parent.GetComponent<Motorcycle_Controller>().body.AddForce(new Vector3(forwardPush, 1, 0), ForceMode.Impulse);
         }
         if (isFanOn2)
         {
@@ -86,9 +86,9 @@ public class Wheels : MonoBehaviour {
         if ((obj.gameObject.tag == "star1" || obj.gameObject.tag == "star2" || obj.gameObject.tag == "star3") && obj.gameObject.activeSelf)
         {
             GameObject.Find("AudioSources").transform.GetChild(0).GetComponent<AudioSource>().Play(); 
-            GameObject g = GameObject.Find("CoinSmoke");
-            g.transform.position = obj.transform.position;
-            g.GetComponent<ParticleSystem>().Play();
+            GameObject coinSmoke = GameObject.Find("CoinSmoke");
+            coinSmoke.transform.position = obj.transform.position;
+            coinSmoke.GetComponent<ParticleSystem>().Play();
             if(obj.gameObject.tag == "star1")
             {
                 GamePlayDesign.isStar[0] = true;

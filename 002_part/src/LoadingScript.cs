@@ -15,13 +15,13 @@ public class LoadingScript : MonoBehaviour {
 	
 	IEnumerator loadingsc1() {
 
-		int aa=0;
+		int frames=0;
 		// Each pass waits one frame, so the delay is a count of frames (151 here, 121 below), not
 		// a fixed time.
-		while(aa<=150){
+		while(frames<=150){
 			
 			yield return new WaitForSeconds(0);
-			aa++;
+			frames++;
 		}
 		
 		Application.LoadLevel("gamePlayScene");
@@ -29,11 +29,11 @@ public class LoadingScript : MonoBehaviour {
 	
 	IEnumerator loadingsc2() {
 
-		int aa=0;
-		while(aa<=120){
+		int frames=0;
+		while(frames<=120){
 			
 			yield return new WaitForSeconds(0);
-			aa++;
+			frames++;
 		}
 		Application.LoadLevel("gamePlayScene2");
 	}
