@@ -50,7 +50,7 @@ public class MissionCompleteController : MonoBehaviour {
 		GUI.skin.label.fontSize=30;
 		
 		
-		GUI.Box(new Rect(0,0,1024,768),string.Empty,bgLayerStyle);
+		GUI.Box(new Rect(0,0,originalWidth,originalHeight),string.Empty,bgLayerStyle);
 		
 		GUI.DrawTexture(new Rect(80,80,552,316), resultboardTexture);
 		

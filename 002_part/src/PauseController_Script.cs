@@ -55,7 +55,7 @@ public class PauseController_Script : MonoBehaviour {
 		if(paused){
 			Time.timeScale = 0;
 			
-			GUI.Box(new Rect(0,0,1024,768),string.Empty,bgLayerStyle);
+			GUI.Box(new Rect(0,0,originalWidth,originalHeight),string.Empty,bgLayerStyle);
 			
 			if(GUI.Button(new Rect(500,260,350,120),string.Empty,resumeButtonSyle)){
 				resumed = true;

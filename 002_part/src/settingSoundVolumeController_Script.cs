@@ -63,7 +63,7 @@ public class settingSoundVolumeController_Script : MonoBehaviour
         GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
         GUI.skin.label.fontSize = 30;
 
-        GUI.Box(new Rect(0f, 0f, 1024f, 768f), string.Empty, bgLayerStyle);
+        GUI.Box(new Rect(0f, 0f, originalWidth, originalHeight), string.Empty, bgLayerStyle);
 
         GUI.DrawTexture(new Rect(650f, 90f, 272f, 30f), settingsTexture);
 
